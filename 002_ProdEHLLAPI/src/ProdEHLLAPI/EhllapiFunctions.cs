@@ -31,7 +31,7 @@ namespace ProdEhllapi
 
         public int[] ConvertToRowCol(int psCoord)
         {
-            int row = checked(psCoord / 80 + 1);
+            int row = checked((psCoord - 1) / 80 + 1);
             int col = checked(psCoord - (row - 1) * 80);
             int[] rowCol;
             rowCol = new int[] {row, col};
@@ -85,7 +85,7 @@ namespace ProdEhllapi
         public StringBuilder QuerySessionStatus()
         {
             int functionId = 22;
-            StringBuilder commandString = new StringBuilder(); // this command returns a string
+            StringBuilder commandString = new StringBuilder(20); // this command returns a string
             int length = 20;
             int zero = 0;
 
@@ -260,7 +260,7 @@ namespace ProdEhllapi
             // keep instantiation of the string out of the argument positioning to
             // enable a Length response if null.
             StringBuilder destinationString = new StringBuilder(20);
-            int length = destinationString.Length;
+            int length = destinationString.Capacity;
             int position = ConvertToPSPosition(row, col);
 
             NativeMethods.hllapi(ref functionId, destinationString, ref length, ref position);
@@ -275,7 +275,7 @@ namespace ProdEhllapi
         {
             int functionId = 34;
             StringBuilder destinationString = new StringBuilder(20);
-            int length = destinationString.Length;
+            int length = destinationString.Capacity;
             int position = QueryCursorLocation();
             
             NativeMethods.hllapi(ref functionId, destinationString, ref length, ref position);
