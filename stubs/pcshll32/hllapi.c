@@ -1,60 +1,27 @@
-/* Stand-in for a 3270 emulator's EHLLAPI DLL (pcshll32) and the host behind it: one session, A, whose
-   24x80 presentation space holds a logon panel. Built as libpcshll32.so; answers with EHLLAPI's codes. */
+/* Stand-in for a 3270 emulator's EHLLAPI DLL and its host: session A shows a logon panel. */
 #include <string.h>
 #include <unistd.h>
 
 #define SIZE 1920
-#define PROTECTED 0x20
+#define USER 416
 
-static char ps[SIZE + 1];
-static unsigned char attr[SIZE + 1];
+static char ps[SIZE + 2];
+static unsigned char attr[SIZE + 2]; /* a field's attribute at the position that leads it; 0x20 protects */
 static int connected, cursor, updated;
-
-static void put(int pos, const char *text)
-{
-    memcpy(ps + pos, text, strlen(text));
-}
-
-static void lay(void)
-{
-    memset(ps, ' ', sizeof ps);
-    memset(attr, 0, sizeof attr);
-    attr[1] = 0xE0;
-    put(30, "EHLLAPI STAND-IN HOST");
-    put(402, "USER ID ===>");
-    attr[415] = 0xC0;
-    attr[424] = 0xE0;
-    cursor = 416;
-}
-
-static int next(int pos)
-{
-    return pos % SIZE + 1;
-}
 
 /* the attribute position that leads the field holding pos */
 static int lead(int pos)
 {
     while (!attr[pos])
     {
-        pos = pos > 1 ? pos - 1 : SIZE;
+        pos--;
     }
     return pos;
 }
 
-static int field_length(int lead)
-{
-    int n = 0;
-    for (int p = next(lead); !attr[p]; p = next(p))
-    {
-        n++;
-    }
-    return n;
-}
-
 static int is_protected(int pos)
 {
-    return attr[pos] || (attr[lead(pos)] & PROTECTED);
+    return attr[pos] || attr[lead(pos)] & 0x20;
 }
 
 static int find(const char *text, int n, int from, int to)
@@ -69,150 +36,128 @@ static int find(const char *text, int n, int from, int to)
     return 0;
 }
 
-static void enter(void)
-{
-    char id[9] = {0};
-    memcpy(id, ps + 416, 8);
-    for (int i = 7; i >= 0 && id[i] == ' '; i--)
-    {
-        id[i] = 0;
-    }
-    memset(ps + 1841, ' ', 80);
-    put(1842, "WELCOME ");
-    put(1850, id);
-    cursor = 416;
-    updated = 1;
-}
-
 static int send_keys(const char *keys, int n)
 {
     for (int i = 0; i < n; i++)
     {
-        char c = keys[i];
-        if (c == '@' && ++i < n && keys[i] != '@')
+        char key = keys[i];
+        if (key == '@' && ++i < n && keys[i] == 'E')
         {
-            if (keys[i] == 'E')
-            {
-                enter();
-            }
-            else if (keys[i] == 'T')
-            {
-                do
-                {
-                    cursor = next(cursor);
-                } while (!attr[cursor] || (attr[cursor] & PROTECTED));
-                cursor = next(cursor);
-            }
-            else
-            {
-                return 2;
-            }
-            continue;
+            /* the host answers on the last row */
+            memcpy(ps + SIZE - 78, "WELCOME ", 8);
+            memcpy(ps + SIZE - 70, ps + USER, 8);
+            cursor = USER;
+            updated = 1;
         }
-        if (is_protected(cursor))
+        else if (key == '@' && keys[i] == 'T')
+        {
+            /* the panel's only unprotected field */
+            cursor = USER;
+        }
+        else if (key == '@' && keys[i] != '@')
+        {
+            return 2;
+        }
+        else if (cursor > SIZE || is_protected(cursor))
         {
             return 5;
         }
-        ps[cursor] = c;
-        cursor = next(cursor);
+        else
+        {
+            ps[cursor++] = key;
+        }
     }
     return 0;
 }
 
-/* the functions that work on the presentation space of a connected session */
+/* the functions on the presentation space of the connected session */
 static int screen(int fn, char *data, int *length, int pos)
 {
-    int n = *length, field, start, size;
+    int n = *length, field, start, size = 0;
     if (fn >= 14 && fn != 24 && (pos < 1 || pos > SIZE))
     {
         return 7;
     }
-    field = lead(fn >= 14 && fn != 24 ? pos : cursor);
-    start = next(field);
-    size = field_length(field);
+    field = lead(fn >= 14 ? pos : cursor);
+    start = field + 1;
+    while (start + size <= SIZE && !attr[start + size])
+    {
+        size++;
+    }
     switch (fn)
     {
     case 3:
         return send_keys(data, n);
     case 5:
-        memcpy(data, ps + 1, SIZE);
-        data[SIZE] = 0;
-        return 0;
+        memcpy(data, ps + 1, SIZE + 1);
+        break;
     case 6:
-        *length = find(data, n, 1, SIZE);
+    case 30:
+        *length = fn == 6 ? find(data, n, 1, SIZE) : find(data, n, start, start + size - 1);
         return *length ? 0 : 24;
     case 7:
         *length = cursor;
-        return 0;
+        break;
     case 14:
         *length = attr[field];
-        return 0;
+        break;
     case 15:
-        if (n < 1 || pos + n - 1 > SIZE)
-        {
-            return 2;
-        }
         for (int p = pos; p < pos + n; p++)
         {
-            if (is_protected(p))
+            if (p > SIZE || is_protected(p))
             {
                 return 5;
             }
         }
         memcpy(ps + pos, data, n);
-        return 0;
+        break;
     case 24:
         n = updated ? 22 : 0;
         updated = 0;
         return n;
-    case 30:
-        *length = find(data, n, start, start + size - 1 > SIZE ? SIZE : start + size - 1);
-        return *length ? 0 : 24;
     case 31:
     case 32:
-        if (data[0] != 'T')
-        {
-            return 2;
-        }
         *length = fn == 31 ? start : size;
-        return 0;
+        return data[0] == 'T' ? 0 : 2;
     case 33:
-        if (attr[field] & PROTECTED)
+        if (attr[field] & 0x20)
         {
             return 5;
         }
         memcpy(ps + start, data, n < size ? n : size);
         return n > size ? 6 : 0;
     case 34:
-        n = n < size ? n : size;
-        memcpy(data, ps + start, n);
-        if (n < *length)
-        {
-            data[n] = 0;
-        }
-        return 0;
+        memcpy(data, ps + start, n < size ? n : size);
+        data[n < size ? n : size] = 0;
+        break;
     case 40:
         cursor = pos;
-        return 0;
     }
-    return 2;
+    return 0;
 }
 
 int hllapi(int *fn, char *data, int *length, int *rc)
 {
     static const int window[4] = {40, 30, 680, 510};
+    int session = data[0] == 'A';
     switch (*fn)
     {
     case 1:
-        *rc = data[0] == 'A' ? 0 : 1;
-        if (!*rc)
+        *rc = !session;
+        if (session)
         {
             connected = 1;
-            lay();
+            cursor = USER;
+            memset(ps, ' ', SIZE + 1);
+            memset(attr, 0, sizeof attr);
+            memcpy(ps + 30, "EHLLAPI STAND-IN HOST", 21);
+            memcpy(ps + 402, "USER ID ===>", 12);
+            attr[1] = attr[USER + 8] = 0xE0;
+            attr[USER - 1] = 0xC0;
         }
         break;
     case 2:
-        *rc = connected ? 0 : 1;
+        *rc = !connected;
         connected = 0;
         break;
     case 18:
@@ -220,22 +165,12 @@ int hllapi(int *fn, char *data, int *length, int *rc)
         *rc = 0;
         break;
     case 22:
-        *rc = data[0] == 'A' || data[0] == '*' ? (*length < 20 ? 2 : 0) : 1;
-        if (!*rc)
-        {
-            memset(data, 0, 20);
-            memcpy(data, "ASESSIONAD", 10);
-            data[11] = 24;
-            data[13] = 80;
-            data[15] = 37;
-        }
+        *rc = !session && data[0] != '*';
+        memcpy(data, "ASESSIONAD\0\30\0\120\0\45\0\0\0", *rc ? 0 : 20);
         break;
     case 103:
-        *rc = data[0] == 'A' ? 0 : 1;
-        if (!*rc)
-        {
-            memcpy(data + 1, window, sizeof window);
-        }
+        *rc = !session;
+        memcpy(data + 1, window, *rc ? 0 : sizeof window);
         break;
     case 3: case 5: case 6: case 7: case 14: case 15: case 24:
     case 30: case 31: case 32: case 33: case 34: case 40:

@@ -6,11 +6,10 @@ namespace ProdEhllapi
 {
     internal static class NativeMethods
     {
-        // PCOMM's pcshll32.dll on Windows; libpcshll32.so, the stand-in in stubs/, under Mono
         [DllImport("pcshll32", EntryPoint = "hllapi")]
         public static extern int hllapi(ref int functionId, StringBuilder data, ref int length, ref int returnCode);
 
-        // A ref string would reach the DLL as a pointer to a pointer, so it goes through a buffer
+        // A ref string would reach the DLL as a pointer to a pointer
         public static int hllapi(ref int functionId, ref string data, ref int length, ref int returnCode)
         {
             StringBuilder buffer = new StringBuilder(data, Math.Max(data.Length, length) + 1);
@@ -22,9 +21,7 @@ namespace ProdEhllapi
         public static int hllapi(ref int functionId, ref char data, ref int length, ref int returnCode)
         {
             string buffer = data.ToString();
-            int result = hllapi(ref functionId, ref buffer, ref length, ref returnCode);
-            data = buffer.Length > 0 ? buffer[0] : data;
-            return result;
+            return hllapi(ref functionId, ref buffer, ref length, ref returnCode);
         }
     }
 }
