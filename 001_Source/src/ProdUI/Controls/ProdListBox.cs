@@ -1,0 +1,43 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Automation;
+using ProdUI.Exceptions;
+
+namespace ProdUI.Controls
+{
+    public class ProdListBox : ProdControl
+    {
+        public ProdListBox(ProdWindow window, string id) : base(window, id)
+        {
+        }
+
+        public Collection<object> GetItems()
+        {
+            return new Collection<object>(Element.FindAll(TreeScope.Children, Condition.TrueCondition)
+                .Select(item => item.GetCurrentPropertyValue(AutomationElement.NameProperty)).ToList());
+        }
+
+        public void SetSelectedItem(int index)
+        {
+            Select(index, index);
+        }
+
+        public void SetSelectedItem(string text)
+        {
+            Select(text, GetItems().IndexOf(text));
+        }
+
+        private void Select(object item, int index)
+        {
+            Act("SetSelectedItem " + item, () =>
+            {
+                AutomationElement found = Element.FindAll(TreeScope.Children, Condition.TrueCondition).ElementAtOrDefault(index);
+                if (found == null)
+                {
+                    throw new ProdOperationException("No item " + item);
+                }
+                return Prod.Select(found);
+            });
+        }
+    }
+}

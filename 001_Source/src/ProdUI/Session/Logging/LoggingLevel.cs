@@ -1,0 +1,8 @@
+namespace ProdUI.Session.Logging
+{
+    public enum LoggingLevel
+    {
+        Info,
+        Verbose
+    }
+}

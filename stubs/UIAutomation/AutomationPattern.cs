@@ -1,0 +1,13 @@
+// Stand-in for UI Automation; see AutomationElement.
+namespace System.Windows.Automation
+{
+    public class AutomationPattern
+    {
+        internal readonly Type Type;
+
+        internal AutomationPattern(Type type)
+        {
+            Type = type;
+        }
+    }
+}

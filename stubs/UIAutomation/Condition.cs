@@ -1,0 +1,10 @@
+// Stand-in for UI Automation; see AutomationElement.
+namespace System.Windows.Automation
+{
+    public class Condition
+    {
+        public static readonly Condition TrueCondition = new Condition();
+        internal string Property = "";
+        internal string Value = "";
+    }
+}

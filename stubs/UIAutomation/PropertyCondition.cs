@@ -1,0 +1,12 @@
+// Stand-in for UI Automation; see AutomationElement.
+namespace System.Windows.Automation
+{
+    public class PropertyCondition : Condition
+    {
+        public PropertyCondition(AutomationProperty property, object value)
+        {
+            Property = property.Name;
+            Value = value.ToString();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for UI Automation; see AutomationElement.
+namespace System.Windows.Automation
+{
+    public enum ToggleState
+    {
+        Off,
+        On
+    }
+}

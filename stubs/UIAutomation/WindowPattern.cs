@@ -1,0 +1,13 @@
+// Stand-in for UI Automation; see AutomationElement.
+namespace System.Windows.Automation
+{
+    public class WindowPattern : BasePattern
+    {
+        public static readonly AutomationPattern Pattern = new AutomationPattern(typeof(WindowPattern));
+
+        public void Close()
+        {
+            Element.Send("Close");
+        }
+    }
+}
