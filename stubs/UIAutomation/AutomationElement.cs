@@ -6,7 +6,7 @@ using System.Net.Sockets;
 
 namespace System.Windows.Automation
 {
-    public sealed class AutomationElement
+    public class AutomationElement
     {
         public static readonly AutomationProperty NameProperty = new AutomationProperty("Name");
         public static readonly AutomationProperty AutomationIdProperty = new AutomationProperty("AutomationId");

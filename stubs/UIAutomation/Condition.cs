@@ -4,7 +4,6 @@ namespace System.Windows.Automation
     public class Condition
     {
         public static readonly Condition TrueCondition = new Condition();
-        internal string Property = "";
-        internal string Value = "";
+        internal string Property = "", Value = "";
     }
 }

@@ -70,7 +70,6 @@ static int send_keys(const char *keys, int n)
     return 0;
 }
 
-/* the functions on the presentation space of the connected session */
 static int screen(int fn, char *data, int *length, int pos)
 {
     int n = *length, field, start, size = 0;

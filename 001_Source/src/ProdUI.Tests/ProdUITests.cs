@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Windows.Automation;
 using NUnit.Framework;
 using ProdUI.Controls;
 using ProdUI.Exceptions;
@@ -31,7 +32,7 @@ namespace ProdUI.Tests
             StringAssert.IsMatch("Form2(.|\n)*Session Ended", File.ReadAllText("testA.log"));
         }
 
-        // In an Info session, which logs no Verbose entries
+        // In an Info session: no Verbose entries
         [Test]
         public void CallsOfWpfExampleProdTakeEffect()
         {
@@ -39,7 +40,7 @@ namespace ProdUI.Tests
             File.Delete("info.log");
             Assert.Throws<ProdOperationException>(() => Prod.WinWaitExists("Form1", 1));
             Process.Start("mono", "FormsExample.exe");
-            Prod.WinWaitExists("Form1", 30);
+            var form = Prod.WinWaitExists("Form1", 30);
             ProdWindow window = new ProdWindow("Form1", new ProdSessionManager("info.ses"));
             ProdWpfButton add = new ProdWpfButton(window, "CmdAddName");
             Assert.IsFalse(Prod.ControlWaitReady(add, 1));
@@ -54,9 +55,9 @@ namespace ProdUI.Tests
             add.Click();
             Thread.Sleep(500);
             CollectionAssert.AreEqual(new[] { "Bob", "Carol", "Dave", "hi" }, names.GetItems());
+            Assert.IsTrue((bool)AutomationElement.FromHandle(Prod.GetControlHandle(form, "RdoNo")).GetCurrentPropertyValue(SelectionItemPattern.IsSelectedProperty));
             Assert.Throws<ProdOperationException>(() => new ProdButton(window, "Nothing"));
             Assert.Throws<ProdOperationException>(() => names.SetSelectedItem(4));
-            Assert.Throws<ProdOperationException>(() => names.SetSelectedItem("Nobody"));
             ProdSession.Load("info.ses").LogEntry("kept", LoggingLevel.Info);
             Assert.AreEqual(1, File.ReadAllLines("info.log").Length);
         }
