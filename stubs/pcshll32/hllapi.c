@@ -72,12 +72,12 @@ static int send_keys(const char *keys, int n)
 
 static int screen(int fn, char *data, int *length, int pos)
 {
-    int n = *length, field, start, size = 0;
-    if (fn >= 14 && fn != 24 && (pos < 1 || pos > SIZE))
+    int n = *length, at = fn >= 14 && fn != 24, field, start, size = 0;
+    if (at && (pos < 1 || pos > SIZE))
     {
         return 7;
     }
-    field = lead(fn >= 14 ? pos : cursor);
+    field = lead(at ? pos : cursor);
     start = field + 1;
     while (start + size <= SIZE && !attr[start + size])
     {
