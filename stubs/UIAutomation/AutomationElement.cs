@@ -27,7 +27,7 @@ namespace System.Windows.Automation
 
         public AutomationElement FindFirst(TreeScope scope, Condition condition)
         {
-            return FindAll(scope, condition).FirstOrDefault();
+            return FindAll(scope, condition).Cast<AutomationElement>().FirstOrDefault();
         }
 
         public AutomationElementCollection FindAll(TreeScope scope, Condition condition)

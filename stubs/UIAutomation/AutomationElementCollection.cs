@@ -1,13 +1,13 @@
-// Stand-in for UI Automation; see AutomationElement.
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+// Stand-in for UI Automation.
+using System.Collections;
 
 namespace System.Windows.Automation
 {
-    public class AutomationElementCollection : ReadOnlyCollection<AutomationElement>
+    public class AutomationElementCollection : ReadOnlyCollectionBase
     {
-        internal AutomationElementCollection(IList<AutomationElement> elements) : base(elements)
+        internal AutomationElementCollection(ICollection elements)
         {
+            InnerList.AddRange(elements);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace System.Windows.Automation
                 case "IsSelected":
                     return (item < 0 ? ((RadioButton)control).Checked : list.SelectedIndex == item).ToString();
                 case "Invoke":
-                    // returns at once, as UI Automation's does, also when the button opens a modal dialog
+                    // returns at once, also when the button opens a modal dialog
                     control.BeginInvoke(new MethodInvoker(((Button)control).PerformClick));
                     break;
                 case "SetValue":

@@ -1,4 +1,4 @@
-// Stand-in for UI Automation; see AutomationElement.
+// Stand-in for UI Automation.
 namespace System.Windows.Automation
 {
     public class ValuePattern : BasePattern

@@ -352,7 +352,7 @@ namespace ProdEhllapi
 
             NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref position);
 
-            return length;
+            return position == 0 ? length : -1;
         }
 
         public int SearchField(string searchText)
@@ -363,7 +363,7 @@ namespace ProdEhllapi
             int position = QueryCursorLocation();
 
             NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref position);
-            return length;
+            return position == 0 ? length : -1;
         }
 
         internal int ActivateEmulatorWindow()
@@ -408,7 +408,7 @@ namespace ProdEhllapi
 
         public string QueryWindowCoordinates()
         {
-            string queryString = _sessionId.ToString(CultureInfo.CurrentCulture);
+            string queryString = _sessionId.ToString(CultureInfo.CurrentCulture).PadRight(17);
             int functionNumber = 103;
             int zero = 17;
             int queryCode = 0;

@@ -13,7 +13,7 @@ namespace ProdUI.Controls
 
         public Collection<object> GetItems()
         {
-            return new Collection<object>(Element.FindAll(TreeScope.Children, Condition.TrueCondition)
+            return new Collection<object>(Element.FindAll(TreeScope.Children, Condition.TrueCondition).Cast<AutomationElement>()
                 .Select(item => item.GetCurrentPropertyValue(AutomationElement.NameProperty)).ToList());
         }
 
@@ -31,7 +31,7 @@ namespace ProdUI.Controls
         {
             Act("SetSelectedItem " + item, () =>
             {
-                AutomationElement found = Element.FindAll(TreeScope.Children, Condition.TrueCondition).ElementAtOrDefault(index);
+                AutomationElement found = Element.FindAll(TreeScope.Children, Condition.TrueCondition).Cast<AutomationElement>().ElementAtOrDefault(index);
                 if (found == null)
                 {
                     throw new ProdOperationException("No item " + item);
