@@ -77,9 +77,9 @@ namespace ProdEhllapi
             int functionId = 18;
             string inputString = string.Empty;
             int castLength = checked((int)length);
-            int zero = 0;
-            NativeMethods.hllapi(ref functionId, ref inputString, ref castLength, ref zero);
-            return zero;
+            int rCode = 0;
+            NativeMethods.hllapi(ref functionId, ref inputString, ref castLength, ref rCode);
+            return rCode;
         }
 
         public StringBuilder QuerySessionStatus()
@@ -87,11 +87,11 @@ namespace ProdEhllapi
             int functionId = 22;
             StringBuilder commandString = new StringBuilder(20); // this command returns a string
             int length = 20;
-            int zero = 0;
+            int rCode = 0;
 
             commandString.Append('*');
 
-            NativeMethods.hllapi(ref functionId, commandString, ref length, ref zero);
+            NativeMethods.hllapi(ref functionId, commandString, ref length, ref rCode);
             return commandString;
         }
 
@@ -102,9 +102,9 @@ namespace ProdEhllapi
             int functionId = 12;
             string inputString = string.Empty;
             int length = 0;
-            int zero = 0;
-            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref zero);
-            return zero;
+            int rCode = 0;
+            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref rCode);
+            return rCode;
         }
 
         public int Reserve()
@@ -112,9 +112,9 @@ namespace ProdEhllapi
             int functionId = 11;
             string inputString = string.Empty;
             int length = 0;
-            int zero = 0;
-            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref zero);
-            return zero;
+            int rCode = 0;
+            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref rCode);
+            return rCode;
         }
 
         public int ResetSystem()
@@ -122,10 +122,10 @@ namespace ProdEhllapi
             int functionId = 21;
             string inputString = string.Empty;
             int length = 0;
-            int zero = 0;
+            int rCode = 0;
 
-            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref zero);
-            return zero;
+            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref rCode);
+            return rCode;
         }
 
         // Functions that relate to host input
@@ -136,10 +136,10 @@ namespace ProdEhllapi
             int functionId = 4;
             string inputString = string.Empty;
             int length = 0;
-            int zero = 0;
+            int rCode = 0;
 
-            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref zero);
-            return zero;
+            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref rCode);
+            return rCode;
         }
 
         public int CopyStringtoPS(string text, int row, int col)
@@ -171,9 +171,9 @@ namespace ProdEhllapi
             int functionId = 5;
             StringBuilder ps = new StringBuilder(3000); // entire PS is ~2000 columns, plus null
             int length = 0; // overwritten with actual length after the call
-            int zero = 0; 
+            int rCode = 0; 
 
-            NativeMethods.hllapi(ref functionId, ps, ref length, ref zero);
+            NativeMethods.hllapi(ref functionId, ps, ref length, ref rCode);
             return ps;
         }
 
@@ -182,9 +182,9 @@ namespace ProdEhllapi
             int functionId = 7;
             string inputString = string.Empty; 
             int position = 0; // overwritten with position.
-            int zero = 0; // return code
+            int rCode = 0; // return code
 
-            NativeMethods.hllapi(ref functionId, ref inputString, ref position, ref zero);
+            NativeMethods.hllapi(ref functionId, ref inputString, ref position, ref rCode);
 
             return position;
         }
@@ -220,10 +220,10 @@ namespace ProdEhllapi
         {
             int functionId = 40;
             string inputString = string.Empty;
-            int zero = 0;
+            int length = 0;
             int position = ConvertToPSPosition(row, col);
 
-            NativeMethods.hllapi(ref functionId, ref inputString, ref zero, ref position);
+            NativeMethods.hllapi(ref functionId, ref inputString, ref length, ref position);
             return position;
         }
 
@@ -370,9 +370,9 @@ namespace ProdEhllapi
         {
             string inputString = _sessionId + string.Empty + "010080";
             int functionNumber = 104;
-            int zero = 17;
+            int length = 17;
             int rCode = 0;
-            NativeMethods.hllapi(ref functionNumber, ref inputString, ref zero, ref rCode);
+            NativeMethods.hllapi(ref functionNumber, ref inputString, ref length, ref rCode);
             return rCode;
         }
 
@@ -410,9 +410,9 @@ namespace ProdEhllapi
         {
             string queryString = _sessionId.ToString(CultureInfo.CurrentCulture).PadRight(17);
             int functionNumber = 103;
-            int zero = 17;
+            int length = 17;
             int queryCode = 0;
-            NativeMethods.hllapi(ref functionNumber, ref queryString, ref zero, ref queryCode);
+            NativeMethods.hllapi(ref functionNumber, ref queryString, ref length, ref queryCode);
 
             return queryString;
         }
