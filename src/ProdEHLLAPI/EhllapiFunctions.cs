@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Text;
 
 namespace ProdEhllapi
@@ -33,17 +32,14 @@ namespace ProdEhllapi
         {
             int row = checked((psCoord - 1) / 80 + 1);
             int col = checked(psCoord - (row - 1) * 80);
-            int[] rowCol;
-            rowCol = new int[] {row, col};
-            return rowCol;
+            return new int[] {row, col};
         }
 
         // Convert a row and column to a position on the PS
 
         public int ConvertToPSPosition(int row, int col)
         {
-            int position = checked((row - 1) * 80 + col);
-            return position;
+            return checked((row - 1) * 80 + col);
         }
 
         // * Functions for basic Host transfer primitives
@@ -64,7 +60,7 @@ namespace ProdEhllapi
         {
             int functionId = 60;
             string inputString = lockSpace ? "L" : "U";
-            inputString = _sessionId + string.Empty + inputString + "R" + string.Empty;
+            inputString = _sessionId + inputString + "R";
             int length = 3;
             int rCode = 0;
 
@@ -368,7 +364,7 @@ namespace ProdEhllapi
 
         internal int ActivateEmulatorWindow()
         {
-            string inputString = _sessionId + string.Empty + "010080";
+            string inputString = _sessionId + "010080";
             int functionNumber = 104;
             int length = 17;
             int rCode = 0;
@@ -398,7 +394,7 @@ namespace ProdEhllapi
         {
             int functionNumber = 61;
             string inputString = lockSpace ? "L" : "U";
-            inputString = _sessionId + string.Empty + inputString + "R" + string.Empty;
+            inputString = _sessionId + inputString + "R";
             int length = 3;
             int rCode = 0;
 
