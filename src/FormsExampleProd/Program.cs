@@ -19,7 +19,7 @@ namespace FormsExampleProd {
 
         static void Main(string[] args) {
             ProdSessionManager session = new ProdSessionManager("testA.ses");
-            ProdSession sessionO = ProdSession.Load("testA.ses");
+            ProdSession loadedSession = ProdSession.Load("testA.ses");
             System.Diagnostics.Process.Start(@"FormsExample.exe");
 
             try {
@@ -37,7 +37,7 @@ namespace FormsExampleProd {
                 if (Prod.ControlWaitReady(_addButton, 3)) _addButton.Click();
                 _combo.SetSelectedItem("Iowa");
                 Prod.TimeDelay(3.5);
-                    sessionO.LogEntry("Session Ended", LoggingLevel.Info);
+                loadedSession.LogEntry("Session Ended", LoggingLevel.Info);
                 _window.Close();
             } catch (ProdOperationException e) {
                 MessageBox.Show(e.Message);
