@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Automation;
@@ -13,8 +14,7 @@ namespace ProdUI.Controls
 
         public Collection<object> GetItems()
         {
-            return new Collection<object>(Element.FindAll(TreeScope.Children, Condition.TrueCondition).Cast<AutomationElement>()
-                .Select(item => item.GetCurrentPropertyValue(AutomationElement.NameProperty)).ToList());
+            return new Collection<object>(Items().Select(item => item.GetCurrentPropertyValue(AutomationElement.NameProperty)).ToList());
         }
 
         public void SetSelectedItem(int index)
@@ -31,13 +31,18 @@ namespace ProdUI.Controls
         {
             Act("SetSelectedItem " + item, () =>
             {
-                AutomationElement found = Element.FindAll(TreeScope.Children, Condition.TrueCondition).Cast<AutomationElement>().ElementAtOrDefault(index);
+                AutomationElement found = Items().ElementAtOrDefault(index);
                 if (found == null)
                 {
                     throw new ProdOperationException("No item " + item);
                 }
                 return Prod.Select(found);
             });
+        }
+
+        private IEnumerable<AutomationElement> Items()
+        {
+            return Element.FindAll(TreeScope.Children, Condition.TrueCondition).Cast<AutomationElement>();
         }
     }
 }
